@@ -1,0 +1,6 @@
+namespace Velrato.Core.Interfaces
+{
+	public interface IRequest
+	{
+	}
+}
