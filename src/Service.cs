@@ -38,7 +38,7 @@ namespace Velrato.Services.Interfaces
         {
             // The snapshot gets this service and the flattener, and FriendlyName is set before the
             // hook runs so overrides can read it.
-            var newStatisticData = new ServiceStatistics(this as IMonitorableService, this.ObjectHierarchyFlattenerService);
+            var newStatisticData = new ServiceStatistics(this, this.ObjectHierarchyFlattenerService);
             newStatisticData.FriendlyServiceName = this.FriendlyName;
             return this.OnCollectStatisticData(newStatisticData);
         }
