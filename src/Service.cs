@@ -59,8 +59,7 @@ namespace Velrato.Services.Interfaces
                     if ((attribute is ServiceRequest))
                     {
                         //fail if property is not set
-                        var optional = (attribute as ServiceRequest).IsOptional;
-                        if(!optional)
+                        if(!(attribute as ServiceRequest).IsOptional)
                         {
                             // A null value in a required property makes Check.ArgumentNotNull fail
                             // setup, and the message names the property type. Optional requests
