@@ -27,7 +27,7 @@ foreach (var service in services)
 
 foreach (var referenced in report.CollectAndGetServiceStatistics().ReferencedServices)
 {
-	Console.WriteLine("Report references: " + ((IService)referenced).FriendlyName);
+	Console.WriteLine("Report references: " + referenced.FriendlyName);
 }
 
 try
